@@ -1,0 +1,14 @@
+namespace Crisis_Nuclear_Holocaust {
+    #region Entry Point
+    static class Program {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main( string[] args ) {
+            using( Game1 game = new Game1() ) {
+                game.Run();
+            }
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,16 @@
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework;
+using System;
+using System.Collections.Generic;
+
+namespace Crisis_Nuclear_Holocaust {
+    enum state { Load, Title, Play, SDG, Splash }
+    class error {
+        public PlayerIndex Player;
+        public bool Requested, Show;
+        public IAsyncResult Result;
+        public string Title, Text;
+        public List<string> Buttons;
+        public MessageBoxIcon Alert;
+    }
+}
