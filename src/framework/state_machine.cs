@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Crisis_Nuclear_Holocaust {
-    enum state { Load, Title, Play, SDG, Splash }
+    enum state { Load, Title, Play, SDG, Splash, MIROVIA }
     class error {
         public PlayerIndex Player;
         public bool Requested, Show;

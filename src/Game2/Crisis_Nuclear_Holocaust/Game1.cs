@@ -168,7 +168,7 @@ namespace Crisis_Nuclear_Holocaust
             else Play_Draw();
             FadeScreen();
             if (Fade > 0)
-                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (byte)Fade));
+                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)(byte)Fade));
             spriteBatch.End();
             base.Draw(gameTime);
         }
@@ -1482,16 +1482,16 @@ namespace Crisis_Nuclear_Holocaust
                 else
                 {
                     if (Minigame.Button[i].Key == 0)
-                        spriteBatch.Draw(image_control_a, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(image_control_a, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
                     if (Minigame.Button[i].Key == 1)
-                        spriteBatch.Draw(image_control_b, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(image_control_b, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
                     if (Minigame.Button[i].Key == 2)
-                        spriteBatch.Draw(image_control_x, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(image_control_x, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
                     if (Minigame.Button[i].Key == 3)
-                        spriteBatch.Draw(image_control_y, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
+                        spriteBatch.Draw(image_control_y, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
                 }
             }
-            spriteBatch.Draw(image_circle, new Vector2(1280 / 2, TV.Text_Y), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, (TV.Text_Y / (720 / 2)))), 0f, new Vector2(image_circle.Width / 2, image_circle.Height / 2),
+            spriteBatch.Draw(image_circle, new Vector2(1280 / 2, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, (TV.Text_Y / (720 / 2)))), 0f, new Vector2(image_circle.Width / 2, image_circle.Height / 2),
                 MathHelper.Lerp(4f, 1f, (TV.Text_Y / (720f / 2f))), SpriteEffects.None, 0f);
             spriteBatch.DrawString(Font, "HACKING " + ((int)((Minigame.Hack / Minigame.Hack_Max) * 100)) + "%",
                 new Vector2(MathHelper.Lerp(0 - Font.MeasureString("HACKING " + (int)((Minigame.Hack / Minigame.Hack_Max) * 100) + "%").X, 128, (TV.Text_Y / (720f / 2f))), TV.Text_Y + FA),
