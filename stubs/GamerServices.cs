@@ -71,7 +71,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         {
             List<string> Labels = new List<string>(buttons);
             Interlocked.Increment(ref Open_Boxes);
-            Task<int?> Box = Task.Factory.StartNew(s =>
+            return Task.Factory.StartNew(() =>
             {
                 try
                 {
@@ -81,10 +81,7 @@ namespace Microsoft.Xna.Framework.GamerServices
                 {
                     Interlocked.Decrement(ref Open_Boxes);
                 }
-            }, state, TaskCreationOptions.LongRunning);
-            if (callback != null)
-                Box.ContinueWith(t => callback(t));
-            return Box;
+            }, TaskCreationOptions.LongRunning);
         }
 
         public static int? EndShowMessageBox(IAsyncResult result)

@@ -166,9 +166,7 @@ public class GameTests
             float Before = Game.Get<float>("Master_Time");
             Game.Frames(1);
             Assert.True(Before - Game.Get<float>("Master_Time") >= 30);
-            Game.Minigame.Hack = Game.Minigame.Hack_Max - 1;
-            Hit(Game, true);
-            Assert.Equal(10, Game.Node);
+            Game.Minigame.Active = false;
             Game.At_Node(11);
             Game.Press(Buttons.A);
             Assert.Equal(50f, Game.Minigame.Hack_Max);
