@@ -183,6 +183,11 @@ public class GameTests
             Assert.False(Game.Get<bool>("Start_Time"));
             Game.At_Node(7);
             Assert.True(Game.Until(() => Game.Get<bool>("Start_Time"), 60));
+            TvScreen TV = Game.Get<TvScreen>("TV");
+            TV.Move_Delay_Max = 0;
+            TV.Time_Delay = 1;
+            Game.Frames(1);
+            Assert.InRange(TV.Time_Delay_Max - TV.Time_Delay, 0, 5);
             float Before = Game.Get<float>("Master_Time");
             Game.Frames(10);
             Assert.True(Game.Get<float>("Master_Time") < Before);

@@ -1089,7 +1089,7 @@ namespace Crisis_Nuclear_Holocaust
                     if (Start_Time && Lose == false && Win == false && TV.Time_Delay <= 0)
                     {
                         TV.Time_Delay_Max = MyMath.GetRandomInteger(120, 600);
-                        TV.Time_Delay = TV.Move_Delay_Max;
+                        TV.Time_Delay = TV.Time_Delay_Max;
                         TV.Time_Target_Position.Y = MyMath.GetRandomInteger(150, 420);
                     }
                     if (Guide.IsTrialMode && Video_Number == 26 && player.State == MediaState.Stopped)
@@ -1634,7 +1634,7 @@ namespace Crisis_Nuclear_Holocaust
                         Error.Text,
                         Error.Buttons,
                         0,
-                        MessageBoxIcon.Alert,
+                        Error.Alert,
                         null, null);
                         Error.Requested = false;
                     }
