@@ -74,7 +74,7 @@ namespace Crisis_Nuclear_Holocaust
         Texture2D image_title_text;
         Texture2D image_rad;
         Texture2D image_title;
-        int FA = 3;
+        int Font_Offset = 3;
         Dialogue[] Eve = new Dialogue[50];
         TvScreen TV = new TvScreen();
         bool Flipped = false;
@@ -778,7 +778,7 @@ namespace Crisis_Nuclear_Holocaust
             spriteBatch.Draw(image_mirovia_coin, new Vector2(1280 / 2, 720 - 253), null, Color.White, MathHelper.ToRadians(Coin), new Vector2(image_mirovia_coin.Width / 2, image_mirovia_coin.Height / 2), 1.0f, SpriteEffects.None, 0f);
             spriteBatch.Draw(image_mirovia_logo, new Vector2(1280 / 2, 720 - 253), null, Color.White, 0f, new Vector2(image_mirovia_logo.Width / 2, image_mirovia_logo.Height / 2), 1.0f, SpriteEffects.None, 0f);
             spriteBatch.Draw(image_mirovia_bar, new Vector2(1280 / 2 - image_mirovia_bar.Width / 2, 72), Color.White);
-            spriteBatch.DrawString(Font, Titles[MIROVIA.Image], new Vector2(1280 / 2, 72 + image_mirovia_bar.Height / 2 + FA),
+            spriteBatch.DrawString(Font, Titles[MIROVIA.Image], new Vector2(1280 / 2, 72 + image_mirovia_bar.Height / 2 + Font_Offset),
                 Color.White, 0f, new Vector2(Font.MeasureString(Titles[MIROVIA.Image]).X / 2, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
             for (int i = 0; i < image_covers.Length; i++)
                 if (MIROVIA.Move_Duration > 0)
@@ -824,7 +824,7 @@ namespace Crisis_Nuclear_Holocaust
             spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + (image_covers[0].Width / 2 * MIROVIA.Scale) + MIROVIA.Image * MIROVIA.Width, Y + (image_covers[0].Height / 2 * MIROVIA.Scale)), null, Color.LightGreen, 0f, new Vector2(image_mirovia_arrow.Width / 2, 0), 1f, SpriteEffects.None, 0f);
             spriteBatch.Draw(image_mirovia_controls, new Vector2(1280 / 2, 720 - 72 - image_mirovia_controls.Height), null, Color.White, 0f, new Vector2(image_mirovia_controls.Width / 2, 0), 1f, SpriteEffects.None, 0f);
             spriteBatch.Draw(image_control_back, new Vector2(128, 720 - 72 - (image_control_back.Height / 2)), null, Color.White, 0f, new Vector2(0, image_control_back.Height / 2), 1f, SpriteEffects.None, 0f);
-            spriteBatch.DrawString(Font, "BACK", new Vector2(128 + image_control_back.Width + 5, 720 - 72 - (image_control_back.Height / 2) + 2 + FA),
+            spriteBatch.DrawString(Font, "BACK", new Vector2(128 + image_control_back.Width + 5, 720 - 72 - (image_control_back.Height / 2) + 2 + Font_Offset),
                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 0.75f, SpriteEffects.None, 0f);
             if (MIROVIA.Zoom_Timer > 0)
                 spriteBatch.Draw(image_covers[MIROVIA.Image], Vector2.Lerp(new Vector2(1280 / 2, Height), new Vector2(1280 / 2, 720 / 2), MIROVIA.Zoom_Timer / MIROVIA.Zoom_Timer_Max), null, Color.White, 0f, new Vector2(image_covers[MIROVIA.Image].Width / 2, image_covers[MIROVIA.Image].Height / 2),
@@ -1255,7 +1255,7 @@ namespace Crisis_Nuclear_Holocaust
                 if (Guide.IsTrialMode && Video_Number == 26 && player.State == MediaState.Stopped)
                 {
                     spriteBatch.Draw(image_text_bar, new Vector2(1280 / 2, TV.Text_Y), null, Color.White, 0f, new Vector2(image_text_bar.Width / 2, image_text_bar.Height / 2), 1f, SpriteEffects.None, 0f);
-                    spriteBatch.DrawString(Font, "PRESS [B] TO UNLOCK THE FULL GAME", new Vector2(1280 / 2, TV.Text_Y + FA),
+                    spriteBatch.DrawString(Font, "PRESS [B] TO UNLOCK THE FULL GAME", new Vector2(1280 / 2, TV.Text_Y + Font_Offset),
                         Color.LightGreen, 0f, new Vector2(Font.MeasureString("PRESS [B] TO UNLOCK THE FULL GAME").X / 2, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                 }
                 else
@@ -1265,53 +1265,53 @@ namespace Crisis_Nuclear_Holocaust
                     {
                         if (Lose)
                         {
-                            if (Ending_Number == 0) spriteBatch.DrawString(Font, "The apocalypse isn’t the end, just the end of mankind.", new Vector2(135, TV.Question_Y + FA - 25),
+                            if (Ending_Number == 0) spriteBatch.DrawString(Font, "The apocalypse isn’t the end, just the end of mankind.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            else if (Ending_Number == 1) spriteBatch.DrawString(Font, "Peace on earth is earth without people.", new Vector2(135, TV.Question_Y + FA - 25),
+                            else if (Ending_Number == 1) spriteBatch.DrawString(Font, "Peace on earth is earth without people.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            else if (Ending_Number == 2) spriteBatch.DrawString(Font, "Whoever thought the world was going to end on 2012 was wrong.", new Vector2(135, TV.Question_Y + FA - 25),
+                            else if (Ending_Number == 2) spriteBatch.DrawString(Font, "Whoever thought the world was going to end on 2012 was wrong.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            else if (Ending_Number == 3) spriteBatch.DrawString(Font, "I guess Y2K came after all.", new Vector2(135, TV.Question_Y + FA - 25),
+                            else if (Ending_Number == 3) spriteBatch.DrawString(Font, "I guess Y2K came after all.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            else spriteBatch.DrawString(Font, "We made computers to replace humans. Oops.", new Vector2(135, TV.Question_Y + FA - 25),
+                            else spriteBatch.DrawString(Font, "We made computers to replace humans. Oops.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            spriteBatch.Draw(image_control_back, new Vector2(1280 - 128 - image_control_back.Width - 5, TV.Question_Y + 45 + FA - 25), null, Color.White, 0f, new Vector2(0, image_control_back.Height / 2), 1f, SpriteEffects.FlipHorizontally, 0f);
-                            spriteBatch.DrawString(Font, "You Lose", new Vector2(1280 - 128 - image_control_back.Width - Font.MeasureString("You Lose").X - 10, TV.Question_Y + 45 + 2 + FA - 25),
+                            spriteBatch.Draw(image_control_back, new Vector2(1280 - 128 - image_control_back.Width - 5, TV.Question_Y + 45 + Font_Offset - 25), null, Color.White, 0f, new Vector2(0, image_control_back.Height / 2), 1f, SpriteEffects.FlipHorizontally, 0f);
+                            spriteBatch.DrawString(Font, "You Lose", new Vector2(1280 - 128 - image_control_back.Width - Font.MeasureString("You Lose").X - 10, TV.Question_Y + 45 + 2 + Font_Offset - 25),
                                 Color.LightGreen, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                         }
                         else if (Eve[Video_Number].Option_A == "FINISH")
                         {
-                            spriteBatch.DrawString(Font, "Congratulations Commander!", new Vector2(135, TV.Question_Y - 35 + FA - 25),
+                            spriteBatch.DrawString(Font, "Congratulations Commander!", new Vector2(135, TV.Question_Y - 35 + Font_Offset - 25),
                                         Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            spriteBatch.DrawString(Font, "Without power, she had nowhere to run.", new Vector2(135, TV.Question_Y + FA - 25),
+                            spriteBatch.DrawString(Font, "Without power, she had nowhere to run.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            spriteBatch.DrawString(Font, "Make sure you shut that thing off before you leave.", new Vector2(135, TV.Question_Y + 35 + FA - 25),
+                            spriteBatch.DrawString(Font, "Make sure you shut that thing off before you leave.", new Vector2(135, TV.Question_Y + 35 + Font_Offset - 25),
                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                            spriteBatch.Draw(image_control_back, new Vector2(1280 - 128 - image_control_back.Width - 5, TV.Question_Y + 45 + FA - 25), null, Color.White, 0f, new Vector2(0, image_control_back.Height / 2), 1f, SpriteEffects.FlipHorizontally, 0f);
-                            spriteBatch.DrawString(Font, "OK", new Vector2(1280 - 128 - image_control_back.Width - Font.MeasureString("OK").X - 10, TV.Question_Y + 45 + 2 + FA - 25),
+                            spriteBatch.Draw(image_control_back, new Vector2(1280 - 128 - image_control_back.Width - 5, TV.Question_Y + 45 + Font_Offset - 25), null, Color.White, 0f, new Vector2(0, image_control_back.Height / 2), 1f, SpriteEffects.FlipHorizontally, 0f);
+                            spriteBatch.DrawString(Font, "OK", new Vector2(1280 - 128 - image_control_back.Width - Font.MeasureString("OK").X - 10, TV.Question_Y + 45 + 2 + Font_Offset - 25),
                                 Color.LightGreen, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                         }
                         else if (Eve[Video_Number].Option_A == "WRONG")
                         {
                             if (Minigame.Active == false)
                             {
-                                spriteBatch.DrawString(Font, "Commander, you can think of something better than that.", new Vector2(135, TV.Question_Y - 35 + FA - 25),
+                                spriteBatch.DrawString(Font, "Commander, you can think of something better than that.", new Vector2(135, TV.Question_Y - 35 + Font_Offset - 25),
                                         Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, "We can HACK her program and give you another chance.", new Vector2(135, TV.Question_Y + FA - 25),
+                                spriteBatch.DrawString(Font, "We can HACK her program and give you another chance.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, "The faster you HACK, then less time you lose.", new Vector2(135, TV.Question_Y + 35 + FA - 25),
+                                spriteBatch.DrawString(Font, "The faster you HACK, then less time you lose.", new Vector2(135, TV.Question_Y + 35 + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.Draw(image_control_a, new Vector2(1280 - 128 - image_control_b.Width - 5, TV.Question_Y + 45 + FA - 25), null, Color.White, 0f, new Vector2(0, image_control_b.Height / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, "Continue", new Vector2(1280 - 128 - image_control_b.Width - Font.MeasureString("Continue").X - 10, TV.Question_Y + 45 + 2 + FA - 25),
+                                spriteBatch.Draw(image_control_a, new Vector2(1280 - 128 - image_control_b.Width - 5, TV.Question_Y + 45 + Font_Offset - 25), null, Color.White, 0f, new Vector2(0, image_control_b.Height / 2), 1f, SpriteEffects.None, 0f);
+                                spriteBatch.DrawString(Font, "Continue", new Vector2(1280 - 128 - image_control_b.Width - Font.MeasureString("Continue").X - 10, TV.Question_Y + 45 + 2 + Font_Offset - 25),
                                     Color.LightGreen, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                             }
                             else
                             {
-                                spriteBatch.DrawString(Font, "Press the correct KEY as it crosses the center circle.", new Vector2(135, TV.Question_Y - 35 + FA - 25),
+                                spriteBatch.DrawString(Font, "Press the correct KEY as it crosses the center circle.", new Vector2(135, TV.Question_Y - 35 + Font_Offset - 25),
                                         Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, "Only correct KEY presses will advance your progress.", new Vector2(135, TV.Question_Y + FA - 25),
+                                spriteBatch.DrawString(Font, "Only correct KEY presses will advance your progress.", new Vector2(135, TV.Question_Y + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, "You will be succesful when you reach 100%.", new Vector2(135, TV.Question_Y + 35 + FA - 25),
+                                spriteBatch.DrawString(Font, "You will be succesful when you reach 100%.", new Vector2(135, TV.Question_Y + 35 + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                             }
                         }
@@ -1320,15 +1320,15 @@ namespace Crisis_Nuclear_Holocaust
                             if (Eve[Video_Number].Option_B == "")
                             {
                                 spriteBatch.Draw(image_control_a, new Vector2(135 + image_control_a.Width / 2, TV.Question_Y - 25), null, Color.White, 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y + FA - 25),
+                                spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                             }
                             else if (Video_Number == 45)
                             {
                                 spriteBatch.Draw(image_control_a, new Vector2(135 + image_control_a.Width / 2, TV.Question_Y - 15 - 25), null, Color.White, 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y - 15 + FA - 25),
+                                spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y - 15 + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                spriteBatch.DrawString(Font, Eve[Video_Number].Option_B, new Vector2(135 + image_control_b.Width + 5, TV.Question_Y + 15 + FA - 25),
+                                spriteBatch.DrawString(Font, Eve[Video_Number].Option_B, new Vector2(135 + image_control_b.Width + 5, TV.Question_Y + 15 + Font_Offset - 25),
                                     Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                             }
                             else
@@ -1337,16 +1337,16 @@ namespace Crisis_Nuclear_Holocaust
                                 spriteBatch.Draw(image_control_b, new Vector2(135 + image_control_b.Width / 2, TV.Question_Y + 30 - 25), null, Color.White, 0f, new Vector2(image_control_b.Width / 2, image_control_b.Height / 2), 1f, SpriteEffects.None, 0f);
                                 if (Flipped)
                                 {
-                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_B, new Vector2(135 + image_control_b.Width + 5, TV.Question_Y - 30 + FA - 25),
+                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_B, new Vector2(135 + image_control_b.Width + 5, TV.Question_Y - 30 + Font_Offset - 25),
                                                 Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y + 30 + FA - 25),
+                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y + 30 + Font_Offset - 25),
                                         Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                                 }
                                 else
                                 {
-                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y - 30 + FA - 25),
+                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_A, new Vector2(135 + image_control_a.Width + 5, TV.Question_Y - 30 + Font_Offset - 25),
                                         Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
-                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_B, new Vector2(135 + image_control_b.Width + 5, TV.Question_Y + 30 + FA - 25),
+                                    spriteBatch.DrawString(Font, Eve[Video_Number].Option_B, new Vector2(135 + image_control_b.Width + 5, TV.Question_Y + 30 + Font_Offset - 25),
                                         Color.White, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                                 }
                             }
@@ -1357,7 +1357,7 @@ namespace Crisis_Nuclear_Holocaust
                         Minigame_Draw();
                     else
                         if (!Lose)
-                        spriteBatch.DrawString(Font, Eve[Video_Number].Talk, new Vector2(Ticker_X, TV.Text_Y + FA),
+                        spriteBatch.DrawString(Font, Eve[Video_Number].Talk, new Vector2(Ticker_X, TV.Text_Y + Font_Offset),
                             Color.LightGreen, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
                 }
                 if (!Win && !Lose && player.State == MediaState.Stopped && (!Guide.IsTrialMode || Video_Number != 26) && Eve[Video_Number].Option_A != "WRONG" && TargetState != state.Title)
@@ -1378,7 +1378,7 @@ namespace Crisis_Nuclear_Holocaust
             {
                 spriteBatch.Draw(image_text_bar, new Vector2((1280 / 2), 720 / 2), null, Color.White, 0f, new Vector2(image_text_bar.Width / 2, image_text_bar.Height / 2), 1f, SpriteEffects.None, 0f);
                 if (Pause_Counter < 30)
-                    spriteBatch.DrawString(Font, "[ PAUSE ]", new Vector2(1280 / 2, (720 / 2) + FA),
+                    spriteBatch.DrawString(Font, "[ PAUSE ]", new Vector2(1280 / 2, (720 / 2) + Font_Offset),
                         Color.White, 0f, new Vector2(Font.MeasureString("[ PAUSE ]").X / 2, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
             }
         }
@@ -1494,7 +1494,7 @@ namespace Crisis_Nuclear_Holocaust
             spriteBatch.Draw(image_circle, new Vector2(1280 / 2, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, (TV.Text_Y / (720 / 2)))), 0f, new Vector2(image_circle.Width / 2, image_circle.Height / 2),
                 MathHelper.Lerp(4f, 1f, (TV.Text_Y / (720f / 2f))), SpriteEffects.None, 0f);
             spriteBatch.DrawString(Font, "HACKING " + ((int)((Minigame.Hack / Minigame.Hack_Max) * 100)) + "%",
-                new Vector2(MathHelper.Lerp(0 - Font.MeasureString("HACKING " + (int)((Minigame.Hack / Minigame.Hack_Max) * 100) + "%").X, 128, (TV.Text_Y / (720f / 2f))), TV.Text_Y + FA),
+                new Vector2(MathHelper.Lerp(0 - Font.MeasureString("HACKING " + (int)((Minigame.Hack / Minigame.Hack_Max) * 100) + "%").X, 128, (TV.Text_Y / (720f / 2f))), TV.Text_Y + Font_Offset),
                 Color.LightGreen, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
         }
         private void Minigame_Button(int key)
