@@ -1389,7 +1389,7 @@ namespace Crisis_Nuclear_Holocaust
             Minigame.Hack_Max += 10;
             Minigame.Button = new List<button>();
             Minigame.Button.Add(new button());
-            Minigame.Button[Minigame.Button.Count - 1].Key = MyMath.GetRandomInteger(0, 3);
+            Minigame.Button[Minigame.Button.Count - 1].Key = (key)MyMath.GetRandomInteger(0, 3);
             Minigame.Button[Minigame.Button.Count - 1].X = 1280 + image_control_a.Width / 2;
             Minigame.Release_Counter = Minigame.Release_Counter_Max;
             TV.Text_Target_Y = 720 / 2;
@@ -1409,7 +1409,7 @@ namespace Crisis_Nuclear_Holocaust
             {
                 if (A_Pressed == false)
                 {
-                    Minigame_Button(0);
+                    Minigame_Button(key.A);
                     A_Pressed = true;
                 }
             }
@@ -1418,7 +1418,7 @@ namespace Crisis_Nuclear_Holocaust
             {
                 if (B_Pressed == false)
                 {
-                    Minigame_Button(1);
+                    Minigame_Button(key.B);
                     B_Pressed = true;
                 }
             }
@@ -1427,7 +1427,7 @@ namespace Crisis_Nuclear_Holocaust
             {
                 if (X_Pressed == false)
                 {
-                    Minigame_Button(2);
+                    Minigame_Button(key.X);
                     X_Pressed = true;
                 }
             }
@@ -1436,7 +1436,7 @@ namespace Crisis_Nuclear_Holocaust
             {
                 if (Y_Pressed == false)
                 {
-                    Minigame_Button(3);
+                    Minigame_Button(key.Y);
                     Y_Pressed = true;
                 }
             }
@@ -1450,7 +1450,7 @@ namespace Crisis_Nuclear_Holocaust
                 {
                     Minigame.Release_Counter = Minigame.Release_Counter_Max;
                     Minigame.Button.Add(new button());
-                    Minigame.Button[Minigame.Button.Count - 1].Key = MyMath.GetRandomInteger(0, 3);
+                    Minigame.Button[Minigame.Button.Count - 1].Key = (key)MyMath.GetRandomInteger(0, 3);
                     Minigame.Button[Minigame.Button.Count - 1].X = 1280 + image_control_a.Width / 2;
                 }
                 for (int i = 0; i < Minigame.Button.Count; i++)
@@ -1470,24 +1470,24 @@ namespace Crisis_Nuclear_Holocaust
             {
                 if (Minigame.Button[i].X > 1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2)
                 {
-                    if (Minigame.Button[i].Key == 0)
+                    if (Minigame.Button[i].Key == key.A)
                         spriteBatch.Draw(image_control_a, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, Color.White, 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                    if (Minigame.Button[i].Key == 1)
+                    if (Minigame.Button[i].Key == key.B)
                         spriteBatch.Draw(image_control_b, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, Color.White, 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                    if (Minigame.Button[i].Key == 2)
+                    if (Minigame.Button[i].Key == key.X)
                         spriteBatch.Draw(image_control_x, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, Color.White, 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                    if (Minigame.Button[i].Key == 3)
+                    if (Minigame.Button[i].Key == key.Y)
                         spriteBatch.Draw(image_control_y, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, Color.White, 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
                 }
                 else
                 {
-                    if (Minigame.Button[i].Key == 0)
+                    if (Minigame.Button[i].Key == key.A)
                         spriteBatch.Draw(image_control_a, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                    if (Minigame.Button[i].Key == 1)
+                    if (Minigame.Button[i].Key == key.B)
                         spriteBatch.Draw(image_control_b, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                    if (Minigame.Button[i].Key == 2)
+                    if (Minigame.Button[i].Key == key.X)
                         spriteBatch.Draw(image_control_x, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
-                    if (Minigame.Button[i].Key == 3)
+                    if (Minigame.Button[i].Key == key.Y)
                         spriteBatch.Draw(image_control_y, new Vector2(Minigame.Button[i].X, TV.Text_Y), null, new Color(255, 255, 255, (int)(byte)MathHelper.Lerp(0, 255, Minigame.Button[i].X / (1280 / 2 - image_circle.Width / 2 + image_control_a.Width / 2))), 0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1f, SpriteEffects.None, 0f);
                 }
             }
@@ -1497,7 +1497,7 @@ namespace Crisis_Nuclear_Holocaust
                 new Vector2(MathHelper.Lerp(0 - Font.MeasureString("HACKING " + (int)((Minigame.Hack / Minigame.Hack_Max) * 100) + "%").X, 128, (TV.Text_Y / (720f / 2f))), TV.Text_Y + Font_Offset),
                 Color.LightGreen, 0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0f);
         }
-        private void Minigame_Button(int key)
+        private void Minigame_Button(key key)
         {
             for (int i = 0; i < Minigame.Button.Count; i++)
             {

@@ -123,9 +123,9 @@ public class GameTests
         button Target = null;
         Assert.True(Game.Until(() => (Target = Game.Minigame.Button.Find(b => Math.Abs(b.X - 640) < 40)) != null));
         if (!matching)
-            Game.Minigame.Button.ForEach(b => b.Key = 0);
+            Game.Minigame.Button.ForEach(b => b.Key = key.A);
         Buttons[] Keys = { Buttons.A, Buttons.B, Buttons.X, Buttons.Y };
-        Game.Press(matching ? Keys[Target.Key] : Buttons.B);
+        Game.Press(matching ? Keys[(int)Target.Key] : Buttons.B);
     }
 
     [Fact]

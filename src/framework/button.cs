@@ -1,7 +1,7 @@
 namespace Crisis_Nuclear_Holocaust {
     class button {
         public float X;
-        public int Key;
+        public key Key;
     }
 
     enum key {
