@@ -168,7 +168,7 @@ namespace Crisis_Nuclear_Holocaust
             else Play_Draw();
             FadeScreen();
             if (Fade > 0)
-                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)(byte)Fade));
+                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, Fade));
             spriteBatch.End();
             base.Draw(gameTime);
         }
