@@ -1644,17 +1644,12 @@ namespace Crisis_Nuclear_Holocaust
                     }
                 if (Error.Requested == false && Error.Result.IsCompleted)
                 {
-                    int? temp = null;
                     if (Error.Text == "QUIT GAME?")
                     {
-                        temp = Guide.EndShowMessageBox(Error.Result);
-                        if (temp != null)
+                        if (Guide.EndShowMessageBox(Error.Result) == 1)
                         {
-                            if (temp == 1)
-                            {
-                                player.Stop();
-                                FadeTo(state.Title);
-                            }
+                            player.Stop();
+                            FadeTo(state.Title);
                         }
                     }
                     else
