@@ -1611,7 +1611,7 @@ namespace Crisis_Nuclear_Holocaust
                     Fade = FadeTarget;
             }
         }
-        private void Error_Call(PlayerIndex player, string title, string text, List<string> buttons, MessageBoxIcon alert)
+        private void Error_Call(PlayerIndex player, string title, string text, List<string> buttons, MessageBoxIcon icon)
         {
             Error.Player = player;
             Error.Show = true;
@@ -1619,7 +1619,7 @@ namespace Crisis_Nuclear_Holocaust
             Error.Title = title;
             Error.Text = text;
             Error.Buttons = buttons;
-            Error.Alert = alert;
+            Error.Icon = icon;
         }
         private void Error_Show()
         {
@@ -1634,7 +1634,7 @@ namespace Crisis_Nuclear_Holocaust
                         Error.Text,
                         Error.Buttons,
                         0,
-                        Error.Alert,
+                        Error.Icon,
                         null, null);
                         Error.Requested = false;
                     }

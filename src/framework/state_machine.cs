@@ -11,6 +11,6 @@ namespace Crisis_Nuclear_Holocaust {
         public IAsyncResult Result;
         public string Title, Text;
         public List<string> Buttons;
-        public MessageBoxIcon Alert;
+        public MessageBoxIcon Icon;
     }
 }
